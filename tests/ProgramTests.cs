@@ -45,10 +45,15 @@ namespace Tests
             return sunucu.WaitForExit(30000);
         }
 
+        static string Get(string yol)
+        {
+            using (WebClient client = new WebClient { Encoding = Encoding.UTF8 })
+                return client.DownloadString("http://localhost:65001/MakalePaylasimServisi/" + yol);
+        }
+
         static SyndicationFeed Get(string yol, SyndicationFeedFormatter formatter)
         {
-            using (WebClient client = new WebClient())
-                formatter.ReadFrom(XmlReader.Create(client.OpenRead("http://localhost:65001/MakalePaylasimServisi/" + yol)));
+            formatter.ReadFrom(XmlReader.Create(new StringReader(Get(yol))));
             return formatter.Feed;
         }
 
@@ -87,6 +92,20 @@ namespace Tests
                     ""), istemci.StandardOutput.ReadToEnd());
             }
             finally { Kapat(sunucu); }
+        }
+
+        [Fact]
+        public void IcerikOzeti_GivesAtomOrRssAndNoFeedForOtherValues()
+        {
+            Process sunucu = Sunucu();
+            try
+            {
+                Assert.Equal(new[] { "1", "2" }, Get("IcerikOzeti?icerikTipi=atom", new Atom10FeedFormatter()).Items.Select(i => i.Id));
+                Assert.Equal(new[] { "1", "2" }, Get("IcerikOzeti?icerikTipi=rss", new Rss20FeedFormatter()).Items.Select(i => i.Id));
+                Assert.Contains("nil=\"true\"", Get("IcerikOzeti?icerikTipi=RSS"));
+                Assert.Equal(".Net ile ilgili Herşey", Get("RssCiktisi", new Rss20FeedFormatter()).Title.Text);
+            }
+            finally { Assert.True(Kapat(sunucu)); }
         }
     }
 

@@ -8,9 +8,10 @@ namespace Sunucu
     {
         static void Main(string[] args)
         {
-            // WebServiceHost adds a web HTTP endpoint for Paylasim at this base address itself, so
-            // no endpoint configuration is needed here.
+            // The web HTTP endpoint for Paylasim is added here, at the base address, so that it
+            // carries the behavior that writes the feed IcerikOzeti returns as its own type.
             WebServiceHost whost = new WebServiceHost(typeof(Paylasim),new Uri("http://localhost:65001/MakalePaylasimServisi"));
+            whost.AddServiceEndpoint(typeof(IPaylasim), new WebHttpBinding(), "").Behaviors.Add(new SyndicationFormatterBehavior());
 
             whost.Open();
             Console.WriteLine("Servis durumu {0} ", whost.State);
